@@ -11,6 +11,8 @@ namespace PrintTest.Tests
     public class DefaultPageTests : IClassFixture<SiteFixture>
     {
         private const string DepositHeardName = "'ShopName`~PrintDepositAdd`~PrintPaperNo`~Title'";
+        // The CashLog row of TestRows.sql: its NULL Remark is left out; the quote and the backslash
+        // are escaped for the script.
         private const string CashLogRow = @"\x3Cz:row CashNo=""T001"" CashDate=""2026-12-01T08:09:10"" CashAmt=""880.5"" PayName=""银行卡"" GuestName=""O\'Brien"" RoomNo=""1001"" ItemRemark=""房费\\押金"" CashUserName=""王五"" /\x3E";
         private readonly SiteFixture Site;
 

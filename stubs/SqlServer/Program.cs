@@ -64,10 +64,6 @@ namespace SqlServer
                         {
                             Send(Stream, RunBatch(Message));
                         }
-                        else if (MessageType == 0x06)
-                        {
-                            Send(Stream, Done(0x0020, 0, 0));
-                        }
                     }
                 }
                 catch (IOException)
