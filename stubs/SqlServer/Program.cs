@@ -226,11 +226,6 @@ namespace SqlServer
                     using (SqliteCommand Command = new SqliteCommand(Statement, SqliteDB))
                     using (SqliteDataReader Reader = Command.ExecuteReader())
                     {
-                        if (Reader.FieldCount == 0)
-                        {
-                            Answer.Write(Done(0x0011, 0xC3, Math.Max(Reader.RecordsAffected, 0)));
-                            return;
-                        }
                         string[] Types = WriteColumns(Answer, Reader);
                         long RowCount = 0;
                         while (!FmtOnly && Reader.Read())
