@@ -15,7 +15,7 @@ namespace PrintTest.Tests
     public class SiteFixture : IDisposable
     {
         public static readonly string Top = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-        public static readonly string Site = Path.Combine(Top, "001_part", "src");
+        public static readonly string Site = Path.Combine(Top, "PrintTest");
         private readonly Process StartProcess;
         private readonly HttpClient Client = new HttpClient();
         private readonly string Url;

@@ -3,7 +3,7 @@
 // (pre-login without encryption, LOGIN7 without checking the sign-in, SQL batches) and hands
 // each batch on to an in-memory SQLite database, loaded at start from the T-SQL script that the
 // first argument names.
-// Usage: dotnet stubs/SqlServer/bin/SqlServer.dll 001_part/src/App_Data/PrintTest.sql
+// Usage: dotnet stubs/SqlServer/bin/SqlServer.dll PrintTest/App_Data/PrintTest.sql
 using System;
 using System.Data;
 using System.IO;

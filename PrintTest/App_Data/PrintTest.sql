@@ -1,5 +1,5 @@
 -- The PrintTest database of the web-printing demo: the tables of the PrintTestModel row classes
--- (002_SrcC/src/Src_C/Model_Class_Basics.cs) and a few sample rows.
+-- (PrintTestModel/ModelClasses.cs) and a few sample rows.
 
 CREATE TABLE MaterialInfo (
     ShopNo nvarchar(10),
