@@ -161,8 +161,7 @@ public class _Default : System.Web.UI.Page
                         if (dc.DataType.Name == "DateTime")
                         {
                             System.DateTime TmpDateTime = System.Convert.ToDateTime(dr[dc]);
-                            string DateTimeFormat = TmpDateTime.ToString("yyyy-MM-dd") + "T" + TmpDateTime.ToString("HH:mm:ss");
-                            xml_obj.WriteAttributeString(dc.ColumnName, DateTimeFormat);
+                            xml_obj.WriteAttributeString(dc.ColumnName, TmpDateTime.ToString("yyyy-MM-dd") + "T" + TmpDateTime.ToString("HH:mm:ss"));
                         }
                         else
                         {
@@ -221,7 +220,7 @@ public class _Default : System.Web.UI.Page
 
     private string TablePictureToStr(DataTable DtTable, string PictureFieldName)
     {
-        string SaveSql = "";
+        string PictureSave = "";
 
         foreach (DataRow dr in DtTable.Rows)
         {
@@ -232,15 +231,15 @@ public class _Default : System.Web.UI.Page
                 continue;
             }
 
-            string FrpTableName = ".\\Image\\" + PictureFileName;
-            if (!System.IO.File.Exists(Server.MapPath(FrpTableName)))
+            string PicturePath = ".\\Image\\" + PictureFileName;
+            if (!System.IO.File.Exists(Server.MapPath(PicturePath)))
                 continue;
 
-            string FrpTableValue = FileToString(FrpTableName);
-            SaveSql = SaveSql + "ObjPrintMange.SavePictureFile('" + JsEscape(PictureFileName) + "' , '" + FrpTableValue + "' );";
+            string PictureValue = FileToString(PicturePath);
+            PictureSave = PictureSave + "ObjPrintMange.SavePictureFile('" + JsEscape(PictureFileName) + "' , '" + PictureValue + "' );";
         }
 
-        return SaveSql;
+        return PictureSave;
     }
 
     protected void Page_Load(object sender, EventArgs e)
