@@ -549,8 +549,6 @@ namespace PrintTestModel
         #endregion
     }
 
-    #region void Materials
-
     /// <summary>
     /// 物料入库基本信息
     /// </summary>
@@ -767,10 +765,6 @@ namespace PrintTestModel
         }
         #endregion
     }
-
-    #endregion
-
-    #region void CashRelated
 
     /// <summary>
     /// 收款日志
@@ -1182,5 +1176,4 @@ namespace PrintTestModel
         }
         #endregion
     }
-    #endregion
 }
