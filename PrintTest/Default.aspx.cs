@@ -712,9 +712,5 @@ public class _Default : System.Web.UI.Page
         ResultHtml = ResultHtml.Replace(Environment.NewLine, string.Empty);
         Response.Write(ResultHtml);
     }
-
-    public _Default()
-    {
-    }
 }
 }
